@@ -35,7 +35,11 @@ namespace Il2CppInterop.Runtime
             }
         }
 
-        public static IntPtr il2cpp_object_new(IntPtr klass) => GameAssembly.New(GameAssembly.Get<NativeClass>(klass), GameAssembly.Get<NativeClass>(klass).InstanceSize);
+        public static IntPtr il2cpp_object_new(IntPtr klass)
+        {
+            var nativeClass = GameAssembly.Get<NativeClass>(klass);
+            return GameAssembly.New(nativeClass, nativeClass.InstanceSize);
+        }
 
         public static IntPtr il2cpp_object_get_class(IntPtr obj) => *(IntPtr*)obj;
 
