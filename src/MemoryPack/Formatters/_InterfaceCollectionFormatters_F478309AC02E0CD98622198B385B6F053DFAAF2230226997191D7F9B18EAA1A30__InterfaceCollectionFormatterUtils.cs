@@ -39,22 +39,21 @@ public abstract class _InterfaceCollectionFormatters_F478309AC02E0CD98622198B385
     {
         // Receives any native exception thrown during the call; it stays zero when the call
         // succeeds.
-        IntPtr intPtr = default(IntPtr);
+        IntPtr exception = default;
         // Argument block for one parameter: a pointer to the reader's unboxed data, which is how a
         // by-ref struct argument is passed to il2cpp_runtime_invoke.
-        void** ptr = stackalloc void*[1*sizeof(void*)];
-        *(long*)ptr = (long)IL2CPP.il2cpp_object_unbox(IL2CPP.Il2CppObjectBaseToPtrNotNull(reader));
+        void** args = stackalloc void*[1];
+        *args = (void*)IL2CPP.il2cpp_object_unbox(IL2CPP.Il2CppObjectBaseToPtrNotNull(reader));
         // The first argument is null because the method is static; the generic pointer is built on
         // first use of each T and cached per T.
-        var ptr2 = IL2CPP.il2cpp_runtime_invoke(MethodInfoStoreGeneric_ReadList_Public_Static_List_1_T_byref_MemoryPackReader_0<T>.Pointer, IntPtr.Zero, (void**)ptr, ref intPtr);
+        IntPtr list = IL2CPP.il2cpp_runtime_invoke(MethodInfoStoreGeneric_ReadList_Public_Static_List_1_T_byref_MemoryPackReader_0<T>.Pointer, IntPtr.Zero, args, ref exception);
         // Must come before the result is used, so a native failure surfaces as a managed exception
         // rather than a bogus return value.
-        Il2CppException.RaiseExceptionIfNecessary(intPtr);
-        IntPtr intPtr2 = ptr2;
+        Il2CppException.RaiseExceptionIfNecessary(exception);
         Il2CppSystem.Collections.Generic.List<T> result;
         // A null native list, such as one written as null, comes back as null instead of a wrapper
         // around a zero pointer.
-        if (ptr2 == IntPtr.Zero)
+        if (list == IntPtr.Zero)
         {
             result = null;
         }
@@ -62,7 +61,7 @@ public abstract class _InterfaceCollectionFormatters_F478309AC02E0CD98622198B385
         {
             // The pool hands back a wrapper for this native pointer, so the same native list need
             // not get a fresh wrapper on every call.
-            result = Il2CppObjectPool.Get<Il2CppSystem.Collections.Generic.List<T>>(intPtr2);
+            result = Il2CppObjectPool.Get<Il2CppSystem.Collections.Generic.List<T>>(list);
         }
         return result;
     }
