@@ -34,8 +34,8 @@ namespace Il2CppSystem.Runtime.CompilerServices
             {
                 // The field holds a native object pointer, read at its offset from the start of
                 // the object.
-                nint intPtr = IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr_NullableFlags);
-                nint fieldValue = *(nint*)intPtr;
+                nint fieldAddress = IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr_NullableFlags);
+                nint fieldValue = *(nint*)fieldAddress;
                 Il2CppStructArray<byte> result;
                 // A zero pointer means no array and maps to null. Otherwise the pool hands back a
                 // wrapper for the native array.
@@ -51,10 +51,10 @@ namespace Il2CppSystem.Runtime.CompilerServices
             }
             set
             {
-                nint intPtr = IL2CPP.Il2CppObjectBaseToPtrNotNull(this);
+                nint obj = IL2CPP.Il2CppObjectBaseToPtrNotNull(this);
                 // The store goes through the runtime's write barrier so the garbage collector sees
                 // the new reference. A null value stores zero.
-                IL2CPP.il2cpp_gc_wbarrier_set_field(intPtr, intPtr + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr_NullableFlags), IL2CPP.Il2CppObjectBaseToPtr(value));
+                IL2CPP.il2cpp_gc_wbarrier_set_field(obj, obj + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr_NullableFlags), IL2CPP.Il2CppObjectBaseToPtr(value));
             }
         }
 
@@ -65,9 +65,9 @@ namespace Il2CppSystem.Runtime.CompilerServices
             nint exception = default;
             // The native invoke takes an array of argument pointers. Its one slot holds the native
             // pointer of b, which is zero when b is null.
-            nint* param_ptr_span = stackalloc nint[1];
-            *(param_ptr_span + 0) = IL2CPP.Il2CppObjectBaseToPtr(b);
-            var ret = IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr__ctor_Public_Void_Il2CppStructArray_1_Byte_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), (void**)param_ptr_span, ref exception);
+            nint* args = stackalloc nint[1];
+            args[0] = IL2CPP.Il2CppObjectBaseToPtr(b);
+            IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr__ctor_Public_Void_Il2CppStructArray_1_Byte_0, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), (void**)args, ref exception);
             Il2CppException.RaiseExceptionIfNecessary(exception);
         }
 
