@@ -41,7 +41,7 @@ public sealed class _PrivateImplementationDetails_ : Il2CppSystem.Object
         get
         {
             int result;
-            IL2CPP.il2cpp_field_static_get_value(_PrivateImplementationDetails_.NativeFieldInfoPtr_AD95131BC0B799C0B1AF477FB14FCF26A6A9F76079E48BF090ACB7E8367BFD0E, (void*)(&result));
+            IL2CPP.il2cpp_field_static_get_value(_PrivateImplementationDetails_.NativeFieldInfoPtr_AD95131BC0B799C0B1AF477FB14FCF26A6A9F76079E48BF090ACB7E8367BFD0E, &result);
             return result;
         }
     }
@@ -51,7 +51,7 @@ public sealed class _PrivateImplementationDetails_ : Il2CppSystem.Object
         get
         {
             int result;
-            IL2CPP.il2cpp_field_static_get_value(_PrivateImplementationDetails_.NativeFieldInfoPtr_DF3F619804A92FDB4057192DC43DD748EA778ADC52BC498CE80524C014B81119, (void*)(&result));
+            IL2CPP.il2cpp_field_static_get_value(_PrivateImplementationDetails_.NativeFieldInfoPtr_DF3F619804A92FDB4057192DC43DD748EA778ADC52BC498CE80524C014B81119, &result);
             return result;
         }
     }

@@ -36,8 +36,8 @@ namespace Il2CppSystem.Runtime.CompilerServices
         {
             get
             {
-                nint intPtr = IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr_Flag);
-                return *(byte*)(void*)intPtr;
+                nint fieldAddress = IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr_Flag);
+                return *(byte*)fieldAddress;
             }
             set
             {

@@ -75,8 +75,8 @@ namespace Il2CppSystem.Runtime.CompilerServices
         {
             get
             {
-                nint intPtr = IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr_Version);
-                return *(int*)(void*)intPtr;
+                nint fieldAddress = IL2CPP.Il2CppObjectBaseToPtrNotNull(this) + (int)IL2CPP.il2cpp_field_get_offset(NativeFieldInfoPtr_Version);
+                return *(int*)fieldAddress;
             }
             set
             {
