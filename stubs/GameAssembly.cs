@@ -1,5 +1,5 @@
 // Stand-in for the game's IL2CPP runtime (GameAssembly), which does not exist on these machines.
-// It holds the two images the jobs touch, MemoryPack.Core.dll and a small mscorlib.dll, with the
+// It holds the two images the wrappers use, MemoryPack.Core.dll and a small mscorlib.dll, with the
 // native bodies of their methods. Objects are unmanaged memory that is never freed, starting with
 // a header that names their class; classes, fields and methods are handles of its own records. It
 // answers the lookups by name and token that Il2CppInterop's IL2CPP makes, and the il2cpp_* exports
