@@ -43,7 +43,7 @@ public abstract class _InterfaceCollectionFormatters_F478309AC02E0CD98622198B385
         // Argument block for one parameter: a pointer to the reader's unboxed data, which is how a
         // by-ref struct argument is passed to il2cpp_runtime_invoke.
         void** args = stackalloc void*[1];
-        *args = (void*)IL2CPP.il2cpp_object_unbox(IL2CPP.Il2CppObjectBaseToPtrNotNull(reader));
+        args[0] = (void*)IL2CPP.il2cpp_object_unbox(IL2CPP.Il2CppObjectBaseToPtrNotNull(reader));
         // The first argument is null because the method is static; the generic pointer is built on
         // first use of each T and cached per T.
         IntPtr list = IL2CPP.il2cpp_runtime_invoke(MethodInfoStoreGeneric_ReadList_Public_Static_List_1_T_byref_MemoryPackReader_0<T>.Pointer, IntPtr.Zero, args, ref exception);
